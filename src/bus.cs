@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves forward by speed units per second; frame-rate independent through deltaTime.
+/// </summary>
+public class bus : MonoBehaviour {
+	public float speed = 2;
+
+	void Start () {
+		rigidbody.transform.Translate (transform.forward * Time.deltaTime  * speed);
+	}
+
+	void Update () {
+		rigidbody.transform.Translate (transform.forward * Time.deltaTime  * speed);
+	}
+}
