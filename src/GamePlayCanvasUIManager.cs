@@ -152,7 +152,7 @@ public class GamePlayCanvasUIManager : MonoBehaviour {
 			minutes = Mtimer1 / 60;
 			seconds = Mtimer1 % 60;
 
-			if (seconds>9) {
+			if (seconds>=10) {
 				timer1.text = ((int)minutes).ToString() + ":" + ((int)seconds%60).ToString();
 				timerf.text = ((int)minutes).ToString() + ":" + ((int)seconds%60).ToString();
 			} else {
