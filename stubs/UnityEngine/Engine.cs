@@ -15,6 +15,8 @@ namespace UnityEngine {
 		/// <summary>Where Debug output goes.</summary>
 		public static TextWriter log = System.Console.Error;
 		public static bool quitRequested;
+		/// <summary>How many scenes have loaded so far.</summary>
+		public static int loads;
 		/// <summary>What OnGUI drew in the last frame, one line an item.</summary>
 		public static readonly List<string> drawn = new List<string> ();
 		public static IEnumerable<GameObject> Objects { get { return objects; } }
@@ -63,6 +65,7 @@ namespace UnityEngine {
 		/// <summary>Replaces every scene object with the named scene's, then wakes them.</summary>
 		public static void LoadScene (string name) {
 			Clear ();
+			loads++;
 			sceneName = name;
 			building = true;
 			try { builder (name); } finally { building = false; }

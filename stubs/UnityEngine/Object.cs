@@ -88,7 +88,7 @@ namespace UnityEngine {
 		public T AddComponent<T> () where T : Component, new() { return (T)AddComponent (typeof (T)); }
 
 		/// <summary>Adds the types that [RequireComponent] names first.</summary>
-		internal Component AddComponent (System.Type type) {
+		public Component AddComponent (System.Type type) {
 			foreach (RequireComponent need in type.GetCustomAttributes (typeof (RequireComponent), true))
 				if (GetComponent (need.type) == null) AddComponent (need.type);
 			Component c = (Component)System.Activator.CreateInstance (type);
@@ -99,6 +99,7 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T> () where T : Component { return (T)GetComponent (typeof (T)); }
+		public T[] GetComponents<T> () where T : Component { return components.OfType<T> ().ToArray (); }
 		internal Component GetComponent (System.Type type) { return components.FirstOrDefault (c => type.IsInstanceOfType (c) && !c.destroyed); }
 
 		public static GameObject[] FindGameObjectsWithTag (string tag) {
@@ -196,6 +197,7 @@ namespace UnityEngine {
 		}
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
+		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
 		static Quaternion Inverse (Quaternion q) { return Quaternion.From (System.Numerics.Quaternion.Inverse (q.N)); }
 
