@@ -63,7 +63,7 @@ public static class Game {
 			Frame ();
 			return;
 		case "grenade":
-			float[] xyz = arg.Split (' ', StringSplitOptions.RemoveEmptyEntries).Select (s => float.TryParse (s, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) ? seconds : float.NaN).ToArray ();
+			float[] xyz = arg.Split (' ', StringSplitOptions.RemoveEmptyEntries).Select (s => float.TryParse (s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray ();
 			GameObject grenade = Engine.Objects.FirstOrDefault (g => g.GetComponent<Grenade> () != null && !g.activeSelf);
 			if (xyz.Length != 3 || xyz.Any (float.IsNaN)) { Console.WriteLine ("grenade takes X Y Z"); return; }
 			if (grenade == null) { Console.WriteLine ("no grenade in this scene"); return; }

@@ -99,8 +99,8 @@ public static class Scenes {
 		grenade.blastSound = Clip ("blast");
 		grenade.pinPullSound = Clip ("pinPull");
 
-		GameObject helicopter = Helicopter ("Helicopter", 60, 100, player, explosion, effect, muzzle);
-		Helicopter ("WoundedHelicopter", -60, 30, player, explosion, effect, muzzle).transform.position = new Vector3 (0, 30, 120);
+		GameObject helicopter = Helicopter ("Helicopter", new Vector3 (60, 30, 0), 100, player, explosion, effect, muzzle);
+		Helicopter ("WoundedHelicopter", new Vector3 (0, 30, 120), 30, player, explosion, effect, muzzle);
 		foreach (string cube in new[] { "LeftCube", "RightCube" }) {
 			BoxCollider box = Make (cube, null, 60, 30, cube == "LeftCube" ? 40 : -40).AddComponent<BoxCollider> ();
 			box.size = new Vector3 (20, 20, 4);
@@ -192,8 +192,8 @@ public static class Scenes {
 		return group;
 	}
 
-	static GameObject Helicopter (string name, float x, int health, GameObject player, GameObject explosion, GameObject effect, GameObject muzzle) {
-		GameObject h = Make (name, null, x, 30, 0);
+	static GameObject Helicopter (string name, Vector3 at, int health, GameObject player, GameObject explosion, GameObject effect, GameObject muzzle) {
+		GameObject h = Make (name, null, at.x, at.y, at.z);
 		h.AddComponent<Rigidbody> ().useGravity = false;
 		BoxCollider box = h.AddComponent<BoxCollider> ();
 		box.size = new Vector3 (4, 3, 8);

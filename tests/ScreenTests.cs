@@ -17,6 +17,9 @@ public class ScreenTests {
 		Assert.Contains ("ad: Admob interstitial", Play.Do ("wait 0.2"));
 
 		Play.Start ();
+		Assert.Contains ("ad: Leadbolt interstitial", Play.Do ("gui leadbolt"));
+		Assert.Contains ("ad: Admob interstitial", Play.Do ("gui Admob Interstial"));
+		Assert.Contains ("ad: Heyzap interstitial", Play.Do ("gui hyzape"));
 		Play.Do ("click MainScreenUIManager.OnSoundOn");
 		Assert.True (AudioListener.pause);
 		Assert.True (Play.On ("soundOff"));
