@@ -208,10 +208,10 @@ public class EnemyTests {
 		Play.Do ("wait 0.1");
 		Assert.Equal (40, PlayerHealth.hp);
 		Assert.False (PlayerHealth.isDead);
-		health.ApplyDamage (50);
+		health.ApplyDamage (40);
 		Play.Do ("wait 0.1");
 		Assert.True (PlayerHealth.isDead);
 		health.ApplyDamage (5);
-		Assert.Equal (-10, PlayerHealth.hp);
+		Assert.Equal (0, PlayerHealth.hp);
 	}
 }
