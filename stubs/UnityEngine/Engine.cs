@@ -88,7 +88,7 @@ namespace UnityEngine {
 			routines.RemoveAll (r => r.owner.destroyed);
 			foreach (Routine r in routines.ToArray ())
 				if (r.frame < frame && r.until <= time) Resume (r);
-			foreach (GameObject g in objects.Where (g => g.activeInHierarchy && g.GetComponent<Camera> () != null && g.GetComponent<Camera> ().enabled).ToArray ())
+			foreach (GameObject g in objects.Where (g => g.activeInHierarchy && (g.GetComponent<Camera> ()?.enabled ?? false)).ToArray ())
 				foreach (Component c in g.components.ToArray ())
 					if (c is MonoBehaviour && ((MonoBehaviour)c).IsLive) Call (c, "OnRenderImage", new RenderTexture (), new RenderTexture ());
 			drawn.Clear ();
@@ -97,8 +97,10 @@ namespace UnityEngine {
 			keys.Clear ();
 			foreach (KeyValuePair<Object, double> due in dueDestroys.ToArray ())
 				if (due.Value <= time) { dueDestroys.Remove (due.Key); DestroyNow (due.Key); }
-			if (loading != null) loading.progress = System.Math.Min (1f, (float)(unscaledTime - loading.startedAt));
-			if (loading != null && loading.progress >= 1) pendingScene = loading.scene;
+			if (loading != null) {
+				loading.progress = System.Math.Min (1f, (float)(unscaledTime - loading.startedAt));
+				if (loading.progress >= 1) pendingScene = loading.scene;
+			}
 			if (pendingScene != null) {
 				string next = pendingScene;
 				pendingScene = null;
