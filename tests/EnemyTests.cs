@@ -5,6 +5,8 @@ using UnityEngine;
 using Xunit;
 
 public class EnemyTests {
+	static neweeen FiringSoldier () { return Engine.Objects.Select (g => g.GetComponent<neweeen> ()).First (n => n != null && n.cruttentStatus == neweeen.Status.firing); }
+
 	[Fact]
 	public void PatrolWalksItsPointsAndWrapsRound () {
 		Play.Start ("SniperCity");
@@ -39,7 +41,7 @@ public class EnemyTests {
 	[Fact]
 	public void FiringSoldierShootsHidesAfterFourShotsAndFiresAgain () {
 		Play.Start ("SniperCity");
-		neweeen soldier = Engine.Objects.Select (g => g.GetComponent<neweeen> ()).First (n => n != null && n.cruttentStatus == neweeen.Status.firing);
+		neweeen soldier = FiringSoldier ();
 		Play.Do ("wait 1.1");
 		Assert.Equal (1, Play.Count ("Bullet (Clone)"));
 		Assert.True (Play.Until (() => soldier.cruttentStatus == neweeen.Status.hiding, 5));
@@ -55,7 +57,7 @@ public class EnemyTests {
 	[Fact]
 	public void RunToHideReachesTheHidingPointThenFires () {
 		Play.Start ("SniperCity");
-		neweeen soldier = Engine.Objects.Select (g => g.GetComponent<neweeen> ()).First (n => n != null && n.cruttentStatus == neweeen.Status.firing);
+		neweeen soldier = FiringSoldier ();
 		soldier.cruttentStatus = neweeen.Status.runtohide;
 		Assert.True (Play.Until (() => soldier.cruttentStatus == neweeen.Status.firing, 10));
 		Assert.True (Vector3.Distance (soldier.transform.position, soldier.hidingpoint.transform.position) < 1);
