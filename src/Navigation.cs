@@ -30,7 +30,7 @@ public class Navigation : MonoBehaviour {
 	void Update(){			
 		
 		// With autoBraking off, the agent keeps its speed and retargets within 0.5 units.
-		if (agent.enabled && agent.remainingDistance < 0.5)
+		if (agent.enabled && !agent.pathPending && agent.remainingDistance < 0.5)
 			GotoNextPoint();
 	}	
 }

@@ -43,7 +43,7 @@ public class Navigation1 : MonoBehaviour {
 	void Update()
 	{	
 
-		 if (agent.enabled && agent.remainingDistance < 0.5){
+		 if (agent.enabled && !agent.pathPending && agent.remainingDistance < 0.5){
 			GotoNextPoint();	
 			anim.SetBool("Runing",true);
 			

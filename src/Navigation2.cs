@@ -49,7 +49,7 @@ public class Navigation2 : MonoBehaviour {
 	
 	void Update(){	
 		
-		if (agent.enabled && agent.remainingDistance < 0.5){
+		if (agent.enabled && !agent.pathPending && agent.remainingDistance < 0.5){
 			GotoNextPoint();	
 			anim.SetBool("walk",true);
 		

@@ -58,7 +58,7 @@ public class punchscript : MonoBehaviour {
 	}
 	
 	void Update () {
-		if(agent.enabled && agent.remainingDistance < 0.5)
+		if(agent.enabled && !agent.pathPending && agent.remainingDistance < 0.5)
 		{
 			GotoNextPoint();
 			anim.SetBool("idle",true);

@@ -88,6 +88,7 @@ namespace UnityEngine {
 			routines.RemoveAll (r => r.owner.destroyed);
 			foreach (Routine r in routines.ToArray ())
 				if (r.frame < frame && r.until <= time) Resume (r);
+			ForEach<NavMeshAgent> (a => { if (a.IsLive) a.Walk (deltaTime); });
 			foreach (GameObject g in objects.Where (g => g.activeInHierarchy && (g.GetComponent<Camera> ()?.enabled ?? false)).ToArray ())
 				foreach (Component c in g.components.ToArray ())
 					if (c is MonoBehaviour && ((MonoBehaviour)c).IsLive) Call (c, "OnRenderImage", new RenderTexture (), new RenderTexture ());

@@ -107,7 +107,7 @@ namespace UnityEngine {
 			return hitInfo.collider != null;
 		}
 
-		/// <summary>Gravity, agents, then trigger enters.</summary>
+		/// <summary>Gravity, then trigger enters.</summary>
 		internal static void Step (float dt) {
 			foreach (GameObject g in Engine.objects.Where (g => g.activeInHierarchy).ToArray ()) {
 				Rigidbody body = g.GetComponent<Rigidbody> ();
@@ -120,8 +120,6 @@ namespace UnityEngine {
 					if (top.HasValue && before.min.y - drop <= top.Value) { drop = before.min.y - top.Value; body.fallSpeed = 0; }
 					g.transform.position = g.transform.position - new Vector3 (0, drop, 0);
 				}
-				NavMeshAgent agent = g.GetComponent<NavMeshAgent> ();
-				if (agent != null && agent.IsLive) agent.Walk (dt);
 			}
 			Collider[] all = Colliders ().ToArray ();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)> ();
@@ -142,18 +140,24 @@ namespace UnityEngine {
 		public float speed = 3.5f;
 		public bool autoBraking = true;
 		Vector3? target;
+		float remaining;
 
-		public Vector3 destination { get { return target ?? transform.position; } set { target = value; } }
+		public Vector3 destination { get { return target ?? transform.position; } set { target = value; pathPending = true; } }
 		public bool SetDestination (Vector3 target) { destination = target; return true; }
-		public float remainingDistance { get { return target.HasValue ? Vector3.Distance (transform.position, target.Value) : 0; } }
+		/// <summary>True from a new destination until the agent's next update finds the path.</summary>
+		public bool pathPending { get; private set; }
+		/// <summary>Distance left as of the agent's last update, 0 before its first path.</summary>
+		public float remainingDistance { get { return remaining; } }
 
-		/// <summary>Straight toward the destination at speed, facing the way it goes.</summary>
+		/// <summary>After the scripts' Update and coroutines: finds the path, then goes straight toward the destination at speed, facing the way it goes.</summary>
 		internal void Walk (float dt) {
 			if (!target.HasValue) return;
+			pathPending = false;
 			Vector3 way = target.Value - transform.position;
 			float step = speed * dt;
 			transform.position = way.magnitude <= step ? target.Value : transform.position + way.normalized * step;
 			if (new Vector3 (way.x, 0, way.z).magnitude > 1e-4f) transform.rotation = Quaternion.LookRotation (new Vector3 (way.x, 0, way.z));
+			remaining = Vector3.Distance (transform.position, target.Value);
 		}
 	}
 }
