@@ -102,9 +102,8 @@ public class neweeen : MonoBehaviour {
 					gameObject.GetComponent<BoxCollider>().size = new Vector3(0.63f,1f,0.79f);
 					
 					
-					// Picks a different random patrol point; if there is only one point and it
-					// equals previousindex, this never ends.
-					while(currentindex== previousindex)
+					// Picks a different random patrol point; a single point is kept as it is.
+					while(currentindex== previousindex && petrolpoints.Length>1)
 					{
 						int ranndom = Random.Range(0,petrolpoints.Length);
 						

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -55,7 +56,7 @@ public class EnemyTests {
 	}
 
 	[Fact]
-	public void RunToHideReachesTheHidingPointThenFires () {
+	public void RunToHideAndChangingPositionReachTheirPointThenFire () {
 		Play.Start ("SniperCity");
 		neweeen soldier = FiringSoldier ();
 		soldier.cruttentStatus = neweeen.Status.runtohide;
@@ -64,6 +65,13 @@ public class EnemyTests {
 		Assert.Equal (0, Play.Count ("Bullet (Clone)"));
 		Play.Do ("wait 1.1");
 		Assert.Equal (1, Play.Count ("Bullet (Clone)"));
+
+		Play.Start ("SniperCity");
+		soldier = FiringSoldier ();
+		soldier.petrolpoints = new[] { soldier.hidingpoint };
+		soldier.cruttentStatus = neweeen.Status.changeingposition;
+		Task<bool> moved = Task.Run (() => Play.Until (() => soldier.cruttentStatus == neweeen.Status.firing, 10));
+		Assert.True (moved.Wait (20000) && moved.Result);
 	}
 
 	[Fact]
