@@ -3,7 +3,7 @@ using UnityEngine;
 public class PlayerHealth : MonoBehaviour {
 	
 	/// <summary>
-	/// Static, so hp keeps its value across scene loads. Start resets isDead but not hp.
+	/// Static, so hp keeps its value across scene loads until Start resets it with isDead.
 	/// </summary>
 	public static float hp = 100.0f;
 	public GameObject Player;
@@ -20,6 +20,7 @@ public class PlayerHealth : MonoBehaviour {
 	void Start()
 	{
 		isDead=false;
+		hp=100.0f;
 	}
 	
 	public void ApplyDamage(float damage)

@@ -223,5 +223,8 @@ public class EnemyTests {
 		Assert.True (PlayerHealth.isDead);
 		health.ApplyDamage (5);
 		Assert.Equal (0, PlayerHealth.hp);
+		Engine.LoadScene ("SniperCity");
+		Play.Do ("wait 0.1");
+		Assert.False (PlayerHealth.isDead);
 	}
 }

@@ -15,7 +15,6 @@ static class Play {
 		Engine.Reset ();
 		Engine.log = TextWriter.Null;
 		Console.SetOut (output = new StringWriter ());
-		PlayerHealth.hp = 100;
 		EnemyInteligence.GetIntelligent = false;
 		Game.Start ();
 		if (scene != null) Engine.LoadScene (scene);
