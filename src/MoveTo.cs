@@ -72,9 +72,9 @@ public class MoveTo : MonoBehaviour {
 			
 			Vector3 targetempty=targetPosition.transform.position;
 			targetempty.Set(targetPosition.transform.position.x, transform.position.y,targetPosition.transform.position.z);
-			lookAtRotation = Quaternion.LookRotation((targetPosition.transform.position-transform.position).normalized);
+			lookAtRotation = Quaternion.LookRotation((targetempty-transform.position).normalized);
 			transform.rotation=Quaternion.Lerp(transform.rotation, lookAtRotation, Time.deltaTime * 5);
-			Myself.animation.CrossFade(ShootingPose, 0.3f);
+			if (Myself.animation) Myself.animation.CrossFade(ShootingPose, 0.3f);
 			
 			Vector3 toMove=(targetPosition.transform.position-transform.position).normalized;
 			// Slip sets how fast the heading follows the target. At 10 and 60 fps, each frame
@@ -99,8 +99,8 @@ public class MoveTo : MonoBehaviour {
 			
 			
 			transform.LookAt(target);
-			Myself.animation.CrossFade(ShootingPose, 0.3f);
-			animation.Play("ShootUp");
+			if (Myself.animation) Myself.animation.CrossFade(ShootingPose, 0.3f);
+			if (animation) animation.Play("ShootUp");
 			
 			source=gameObject.GetComponent<AudioSource>();
 			source.clip=ShootingSound;

@@ -87,6 +87,11 @@ public class EnemyTests {
 		Assert.True (soldier.animation.IsPlaying ("ShootUp"));
 		Assert.Equal ("shooting", source.clip.name);
 		Assert.True (Play.Facing (soldier.transform, soldier.target.position) > 0.99f);
+
+		Play.Start ("SniperCity");
+		soldier = Play.Get<MoveTo> ();
+		Object.Destroy (soldier.animation);
+		Assert.True (Play.Until (() => soldier.GetComponent<AudioSource> ().isPlaying, 10));
 	}
 
 	[Fact]
