@@ -58,8 +58,10 @@ public class Pause_Menu : MonoBehaviour {
 
 	public void OnLevels()
 	{
+		Time.timeScale = 1;
 		MissionController.InputControl = true;
-		// Build index 3, which is loaded without clearing timerStop.
+		GamePlayCanvasUIManager.timerStop = false;
+		// Build index 3, the level selection.
 		Application.LoadLevel (3);
 	}
 

@@ -210,8 +210,9 @@ public class ScreenTests {
 		Play.Do ("click Pause_Menu.OnRestart");
 		Assert.Equal (loads + 1, Engine.loads);
 		Assert.Equal ("SniperCity", Application.loadedLevelName);
-		Play.Do ("click Pause_Menu.OnLevels");
+		Play.Do ("wait 0.1", "click GamePlayCanvasUIManager.OnPause", "wait 0.6", "click Pause_Menu.OnLevels");
 		Assert.Equal ("LevelSelection", Application.loadedLevelName);
+		Assert.Equal (1, Time.timeScale);
 		Engine.LoadScene ("SniperCity");
 		Play.Do ("click Pause_Menu.OnExit");
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
