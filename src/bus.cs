@@ -7,10 +7,10 @@ public class bus : MonoBehaviour {
 	public float speed = 2;
 
 	void Start () {
-		rigidbody.transform.Translate (transform.forward * Time.deltaTime  * speed);
+		rigidbody.transform.Translate (Vector3.forward * Time.deltaTime  * speed);
 	}
 
 	void Update () {
-		rigidbody.transform.Translate (transform.forward * Time.deltaTime  * speed);
+		rigidbody.transform.Translate (Vector3.forward * Time.deltaTime  * speed);
 	}
 }

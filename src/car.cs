@@ -9,11 +9,11 @@ public class car : MonoBehaviour {
 
 	void Start () {
 		// Moves along the local right axis rather than forward.
-		rigidbody.transform.Translate (transform.right * Time.deltaTime  * speed);
+		rigidbody.transform.Translate (Vector3.right * Time.deltaTime  * speed);
 		Debug.DrawRay (transform.position,transform.right, Color.green);
 	}
 
 	void Update () {
-		rigidbody.transform.Translate (transform.right * Time.deltaTime  * speed);
+		rigidbody.transform.Translate (Vector3.right * Time.deltaTime  * speed);
 	}
 }

@@ -212,6 +212,16 @@ public class EnemyTests {
 		Assert.Equal (-0.1736f, before.x * rotor.forward.x + before.z * rotor.forward.z, 3);
 		Material material = (Material)typeof (ImageEffectBase).GetProperty ("material", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (Play.Get<EdgeDetectEffect> ());
 		Assert.Equal (0.04f, material.GetFloat ("_Treshold"), 5);
+
+		Play.Start ("SniperCity");
+		Transform turnedBus = Play.Obj ("Bus").transform, turnedCar = Play.Obj ("Car").transform;
+		turnedBus.Rotate (0, 90, 0);
+		turnedCar.Rotate (0, 90, 0);
+		bus = turnedBus.position;
+		car = turnedCar.position;
+		Play.Do ("wait 1");
+		Assert.InRange (turnedBus.position.x - bus.x, 1.9f, 2.1f);
+		Assert.InRange (car.z - turnedCar.position.z, 190, 210);
 	}
 
 	[Fact]
