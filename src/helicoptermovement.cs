@@ -113,7 +113,7 @@ public class helicoptermovement : MonoBehaviour {
 			if (movingFlag == false) { 
 				transform.rotation = new Quaternion (0, 180, 0, 0);
 			} else if (movingFlag == true) {
-				transform.rotation = new Quaternion (0, 0, 0, 0);
+				transform.rotation = new Quaternion (0, 0, 0, 1);
 			}
 
 		} else {
@@ -138,9 +138,9 @@ public class helicoptermovement : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 		Debug.DrawRay (transform.position,Player.transform.position - transform.position, Color.red);
 		RaycastHit hit;
-		// Any collider the ray hits counts as a hit on the player. Each hit costs 1 hp and plays
-		// one of the first three hit sounds.
-		if (Physics.Raycast (transform.position, Player.transform.position - transform.position, out hit, 1000)) {
+		// Only a hit on the player's colliders counts, so cover blocks the shot. Each hit costs 1 hp
+		// and plays one of the first three hit sounds.
+		if (Physics.Raycast (transform.position, Player.transform.position - transform.position, out hit, 1000) && hit.collider.transform.IsChildOf (Player.transform)) {
 				Player.GetComponent<DamageManager> ().hp = Player.GetComponent<DamageManager> ().hp - 1;
 				Player.GetComponent<AudioSource>().clip = Player.GetComponent<DamageManager>().hitsound[Random.Range(0,3)];
 				Player.GetComponent<AudioSource>().Play();

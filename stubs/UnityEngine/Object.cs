@@ -199,6 +199,7 @@ namespace UnityEngine {
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
+		public bool IsChildOf (Transform parent) { return this == parent || parentTransform != null && parentTransform.IsChildOf (parent); }
 		static Quaternion Inverse (Quaternion q) { return Quaternion.From (System.Numerics.Quaternion.Inverse (q.N)); }
 
 		public Vector3 position {
