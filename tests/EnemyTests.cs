@@ -56,7 +56,7 @@ public class EnemyTests {
 	}
 
 	[Fact]
-	public void RunToHideAndChangingPositionReachTheirPointThenFire () {
+	public async Task RunToHideAndChangingPositionReachTheirPointThenFire () {
 		Play.Start ("SniperCity");
 		neweeen soldier = FiringSoldier ();
 		soldier.cruttentStatus = neweeen.Status.runtohide;
@@ -71,7 +71,8 @@ public class EnemyTests {
 		soldier.petrolpoints = new[] { soldier.hidingpoint };
 		soldier.cruttentStatus = neweeen.Status.changeingposition;
 		Task<bool> moved = Task.Run (() => Play.Until (() => soldier.cruttentStatus == neweeen.Status.firing, 10));
-		Assert.True (moved.Wait (20000) && moved.Result);
+		Assert.Same (moved, await Task.WhenAny (moved, Task.Delay (20000)));
+		Assert.True (await moved);
 	}
 
 	[Fact]
