@@ -212,8 +212,8 @@ namespace UnityEngine {
 			set { localRotation = parentTransform == null ? value : Inverse (parentTransform.rotation) * value.Normalized (); }
 		}
 
-		public Vector3 forward { get { return rotation * new Vector3 (0, 0, 1); } }
-		public Vector3 right { get { return rotation * new Vector3 (1, 0, 0); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public void Translate (Vector3 translation) { position = position + rotation * translation; }
 		public void Translate (float x, float y, float z) { Translate (new Vector3 (x, y, z)); }
