@@ -18,7 +18,7 @@ public class Grenade : MonoBehaviour {
 	private AudioSource source;
 	
 	void Awake() {
-		source = transform.GetComponent<AudioSource>() as AudioSource;
+		source = transform.GetComponent<AudioSource>();
 	}
 	
 	
@@ -38,7 +38,7 @@ public class Grenade : MonoBehaviour {
 	public IEnumerator blow(){
 		yield return new WaitForSeconds(explosionDelay);
 		
-		GameObject explosion =  (GameObject)Instantiate(explosionPrefab,transform.position,Quaternion.identity) as GameObject ;
+		GameObject explosion =  Instantiate(explosionPrefab,transform.position,Quaternion.identity) as GameObject ;
 		source.clip = blastSound ;
 		source.Play();
 		
