@@ -60,7 +60,7 @@ public class Navigation1 : MonoBehaviour {
 			explosive=true;
 			 	if (explosive) 
 				{
-					GameObject instantiateObj = Instantiate (explosionEffect, transform.position, transform.rotation) as GameObject;
+					Instantiate (explosionEffect, transform.position, transform.rotation);
 					explosiveOne = true;
 				}
 			}

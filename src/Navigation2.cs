@@ -64,7 +64,7 @@ public class Navigation2 : MonoBehaviour {
 			
 		explosive=true;
 			 	if (explosive) {
-					GameObject instantiateObj = Instantiate (explosionEffect, transform.position, transform.rotation) as GameObject;
+					Instantiate (explosionEffect, transform.position, transform.rotation);
 					explosiveOne=true;
 				}
 			}

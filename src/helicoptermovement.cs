@@ -32,8 +32,8 @@ public class helicoptermovement : MonoBehaviour {
 		/// </summary>
 		public void OnDead () {
 		if (health <= 0) {
-			GameObject expFire = Instantiate(explosionEffect,transform.position,transform.rotation) as GameObject;
-			GameObject expFireS = Instantiate(explosionEffect,transform.position,transform.rotation) as GameObject;
+			Instantiate(explosionEffect,transform.position,transform.rotation);
+			Instantiate(explosionEffect,transform.position,transform.rotation);
 			transform.GetChild(1).gameObject.GetComponent<MeshRenderer>().enabled = false;
 			transform.GetChild(2).gameObject.GetComponent<MeshRenderer>().enabled = true;
 			gameObject.GetComponent<BoxCollider>().isTrigger = false;
@@ -49,7 +49,7 @@ public class helicoptermovement : MonoBehaviour {
 	/// </summary>
 	IEnumerator GenerateExplosion (){
 		yield return new WaitForSeconds(2f) ;
-		GameObject explos = Instantiate(explosion,transform.position,transform.rotation) as GameObject;
+		Instantiate(explosion,transform.position,transform.rotation);
 		ExplosiveGenerator = true;
 		yield break;
 	}

@@ -38,7 +38,7 @@ public class punchscript : MonoBehaviour {
 				explosive = true;
 				if(explosive)
 				{
-					GameObject explos = Instantiate(explosionEffect,transform.position,transform.rotation) as GameObject;
+					Instantiate(explosionEffect,transform.position,transform.rotation);
 					explosiveOne = true;
 				}
 		}
@@ -71,7 +71,7 @@ public class punchscript : MonoBehaviour {
 			explosive = true;
 			if(explosive)
 			{
-				GameObject explos = Instantiate(explosionEffect,transform.position,transform.rotation) as GameObject;
+				Instantiate(explosionEffect,transform.position,transform.rotation);
 				explosiveOne = true;
 			}
 			
