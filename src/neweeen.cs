@@ -105,9 +105,7 @@ public class neweeen : MonoBehaviour {
 					// Picks a different random patrol point; a single point is kept as it is.
 					while(currentindex== previousindex && petrolpoints.Length>1)
 					{
-						int ranndom = Random.Range(0,petrolpoints.Length);
-						
-						currentindex = ranndom;
+						currentindex = Random.Range(0,petrolpoints.Length);
 					}
 					
 					previousindex = currentindex;
