@@ -202,7 +202,7 @@ public class GamePlayCanvasUIManager : MonoBehaviour {
 			// This branch stays true every frame, so flag makes the ad coroutine start only once
 			// per scene.
 			if (!flag) {
-				StartCoroutine (adds ());
+				StartCoroutine (ShowAdThenStop ());
 				flag = true;
 			}
 
@@ -217,7 +217,7 @@ public class GamePlayCanvasUIManager : MonoBehaviour {
 			MissionController.InputControl = false;
 		
 			if (!flag) {
-				StartCoroutine (adds ());
+				StartCoroutine (ShowAdThenStop ());
 				flag = true;
 			}
 
@@ -232,12 +232,12 @@ public class GamePlayCanvasUIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The freeze is not immediate. The adds coroutine sets timerStop about 0.5 s later, and
-	/// isPause makes Pause_Menu show its overlay.
+	/// The freeze is not immediate. The ShowAdThenStop coroutine sets timerStop about 0.5 s later,
+	/// and isPause makes Pause_Menu show its overlay.
 	/// </summary>
 	public void OnPause()
 	{
-		StartCoroutine (adds ());
+		StartCoroutine (ShowAdThenStop ());
 		MissionController.InputControl = false;
 
 		isPause = true;
@@ -248,7 +248,7 @@ public class GamePlayCanvasUIManager : MonoBehaviour {
 	/// WaitForSeconds counts scaled time, so this only runs to the end while timeScale is above 0.
 	/// Update keeps it at 1 until timerStop is set here.
 	/// </summary>
-	IEnumerator adds()
+	IEnumerator ShowAdThenStop()
 	{
 		yield return new WaitForSeconds(0.2f);
 		AdsManager.ShowHeyzapInterstitial ();
