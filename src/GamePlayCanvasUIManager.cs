@@ -90,7 +90,7 @@ public class GamePlayCanvasUIManager : MonoBehaviour {
 
 		timer1 = MissionTimer.GetComponent<Text> ();
 		timerf = MissionTimerf.GetComponent<Text> ();
-		Mtimer1 = 65f;
+		Mtimer1 = TotalMtimer1;
 		isPause = false;
 		enemies5_UI.SetActive (false);
 		enemies7_UI.SetActive (false);
