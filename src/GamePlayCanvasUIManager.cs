@@ -31,7 +31,7 @@ public class GamePlayCanvasUIManager : MonoBehaviour {
 	public static float TotalMtimer1 = 65f;
 
 	bool flag;
-	Text timerf, timer1;
+	Text missionTimerfText, missionTimerText;
 	public static bool timer2,timer3,timer4;
 	float secs, mins;
 	string textTime;
@@ -88,8 +88,8 @@ public class GamePlayCanvasUIManager : MonoBehaviour {
 				}
 		Destroy (ObjectiveImage, 3);
 
-		timer1 = MissionTimer.GetComponent<Text> ();
-		timerf = MissionTimerf.GetComponent<Text> ();
+		missionTimerText = MissionTimer.GetComponent<Text> ();
+		missionTimerfText = MissionTimerf.GetComponent<Text> ();
 		Mtimer1 = TotalMtimer1;
 		isPause = false;
 		enemies5_UI.SetActive (false);
@@ -153,11 +153,11 @@ public class GamePlayCanvasUIManager : MonoBehaviour {
 			seconds = Mtimer1 % 60;
 
 			if (seconds>=10) {
-				timer1.text = ((int)minutes).ToString() + ":" + ((int)seconds%60).ToString();
-				timerf.text = ((int)minutes).ToString() + ":" + ((int)seconds%60).ToString();
+				missionTimerText.text = ((int)minutes).ToString() + ":" + ((int)seconds%60).ToString();
+				missionTimerfText.text = ((int)minutes).ToString() + ":" + ((int)seconds%60).ToString();
 			} else {
-				timer1.text = ((int)minutes).ToString() + ":0" + ((int)seconds%60).ToString();
-				timerf.text = ((int)minutes).ToString() + ":0" + ((int)seconds%60).ToString();
+				missionTimerText.text = ((int)minutes).ToString() + ":0" + ((int)seconds%60).ToString();
+				missionTimerfText.text = ((int)minutes).ToString() + ":0" + ((int)seconds%60).ToString();
 			}
 
 			// Remaining time as a whole percent of the total. For example, 32.5 of 65 shows "50
