@@ -53,7 +53,7 @@ public class Loading : MonoBehaviour {
 			Debug.Log(""+ async.progress);
 	}
 
-	private System.Collections.IEnumerator LoadALevel(string levelName)
+	private IEnumerator LoadALevel(string levelName)
 	{
 		async = Application.LoadLevelAsync(levelName);
 		yield return new WaitForSeconds (async.progress);
