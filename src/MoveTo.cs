@@ -70,9 +70,9 @@ public class MoveTo : MonoBehaviour {
 			
 			Quaternion lookAtRotation;
 			
-			Vector3 targetempty=targetPosition.transform.position;
-			targetempty.Set(targetPosition.transform.position.x, transform.position.y,targetPosition.transform.position.z);
-			lookAtRotation = Quaternion.LookRotation((targetempty-transform.position).normalized);
+			Vector3 flatTarget=targetPosition.transform.position;
+			flatTarget.Set(targetPosition.transform.position.x, transform.position.y,targetPosition.transform.position.z);
+			lookAtRotation = Quaternion.LookRotation((flatTarget-transform.position).normalized);
 			transform.rotation=Quaternion.Lerp(transform.rotation, lookAtRotation, Time.deltaTime * 5);
 			if (Myself.animation) Myself.animation.CrossFade(ShootingPose, 0.3f);
 			
