@@ -39,8 +39,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics {
@@ -102,7 +100,7 @@ namespace UnityEngine {
 				}
 				if (inside || near > far || near < 0 || near > maxDistance || near >= best) continue;
 				best = near;
-				hitInfo = new RaycastHit { collider = c, point = origin + dir * near, distance = near };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return hitInfo.collider != null;
 		}
