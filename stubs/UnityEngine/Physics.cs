@@ -154,7 +154,8 @@ namespace UnityEngine {
 			Vector3 way = target.Value - transform.position;
 			float step = speed * dt;
 			transform.position = way.magnitude <= step ? target.Value : transform.position + way.normalized * step;
-			if (new Vector3 (way.x, 0, way.z).magnitude > 1e-4f) transform.rotation = Quaternion.LookRotation (new Vector3 (way.x, 0, way.z));
+			Vector3 level = new Vector3 (way.x, 0, way.z);
+			if (level.magnitude > 1e-4f) transform.rotation = Quaternion.LookRotation (level);
 			remaining = Vector3.Distance (transform.position, target.Value);
 		}
 	}
